@@ -1,0 +1,10 @@
+namespace AlteTro.Models {
+    using Newtonsoft.Json;
+    using Newtonsoft.Json.Linq;
+
+    /// <summary>
+    /// GmBaseModel.
+    /// </summary>
+    public class GmBaseModel {
+    }
+}

@@ -1,0 +1,4 @@
+namespace AlteTro
+{
+    public delegate void LogDelegate(object owner, string message);
+}

@@ -1,0 +1,4 @@
+namespace AlteTro.Models
+{
+    public delegate void GmNetworkAsyncResponse(GmError error, GmBaseModel model, double requestTime);
+}

@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using AlteTro.Models.Responses;
+
+namespace AlteTro.Requests
+{
+    public class GmSalesProfileRequest : GmNetBase<GmSalesProfileResponseModel>
+    {
+        public GmSalesProfileRequest(string uid, string pin)
+        {
+            Dictionary<string, object> request = new Dictionary<string, object>
+            {
+                {"uid", uid}
+            };
+            if (!string.IsNullOrEmpty(pin)) request.Add("pin", pin);
+            Configure("2.0", "salesProfile", request);
+        }
+    }
+}
