@@ -12,7 +12,7 @@ namespace AlteTro.Requests
                 {"transactionToken", transactionToken}
             };
 
-            Configure("1.0", "giftTransEnd", request);
+            Configure("1.0", "giftTransUndo", request);
         }
     }
 }

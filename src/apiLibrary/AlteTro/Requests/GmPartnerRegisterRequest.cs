@@ -15,7 +15,7 @@ namespace AlteTro.Requests
             if (!string.IsNullOrEmpty(phone)) request.Add("phone", phone);
             if (!string.IsNullOrEmpty(email)) request.Add("email", email);
 
-            Configure("2.0", "giftTransBegin", request);
+            Configure("2.0", "partnerRegister", request);
         }
     }
 }
