@@ -54,6 +54,7 @@ namespace AlteTroServer
             _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             _methods = new Dictionary<string, Func<JObject, JObject>>();
             AddClientMethods();
+            AddStaffMethods();
         }
 
         public void Start()
