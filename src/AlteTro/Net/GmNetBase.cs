@@ -229,7 +229,7 @@ namespace AlteTro
                     reqStream.Write(data, 0, data.Length);
                     reqStream.Close();
 
-                    using (var response =(HttpWebResponse) _request.GetResponse())
+                    using (var response =(HttpWebResponse) _request.EndGetResponse(_request.BeginGetResponse(null, null)))
                     using (Stream resStream = response.GetResponseStream()) {
                         if (resStream == null) {
                             SetError(Code_EmptyAnswer, "Не получен ответ");
