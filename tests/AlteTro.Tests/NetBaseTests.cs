@@ -65,7 +65,7 @@ namespace AlteTro.Tests
                     Assert.True(request.IsActive());
                     request.Stop();
                     Assert.Same(done.Task, await Task.WhenAny(done.Task, Task.Delay(10000)));
-                    answer = done.Task.Result;
+                    answer = await done.Task;
                 }
                 Assert.Equal(Net.Code_Network, answer.Item1.Code);
             }

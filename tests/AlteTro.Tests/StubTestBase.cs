@@ -16,7 +16,6 @@ namespace AlteTro.Tests
     {
         protected readonly StubServer Server;
         protected readonly JObject Pos;
-        protected readonly int Port;
 
         private readonly string _host = GmApiConfig.Host, _secret = GmApiConfig.PosSecret, _key = GmApiConfig.PosPublicKey;
         private readonly int _posId = GmApiConfig.PosId, _port80 = GmApiConfig.Port80;
@@ -27,11 +26,11 @@ namespace AlteTro.Tests
         {
             string data = Path.Combine(AppContext.BaseDirectory, "data.json");
             Pos = (JObject)JObject.Parse(File.ReadAllText(data))["pos"];
-            Port = FreePort();
-            Server = new StubServer(Port, data);
+            int port = FreePort();
+            Server = new StubServer(port, data);
             Server.Start();
             GmApiConfig.Host = "127.0.0.1";
-            GmApiConfig.Port80 = Port;
+            GmApiConfig.Port80 = port;
             GmApiConfig.PosId = (int)Pos["id"];
             GmApiConfig.PosSecret = (string)Pos["secret"];
             GmApiConfig.PosPublicKey = null;
