@@ -71,14 +71,7 @@ namespace AlteTroServer
 
         private JObject ClientRecord(JObject client, bool history)
         {
-            var record = new JObject
-            {
-                ["phone"] = client["phone"],
-                ["token"] = client["token"],
-                ["name"] = client["name"],
-                ["balance"] = client["balance"],
-                ["profile"] = client["profile"]
-            };
+            var record = Pick(client, "phone", "token", "name", "balance", "profile");
             if (history) record["history"] = client["history"] ?? new JArray();
             return record;
         }

@@ -121,11 +121,9 @@ namespace AlteTroServer
             _methods["salesReports"] = SalesReports;
         }
 
-        private static JObject Pick(JObject source, params string[] keys)
+        private static double Total(IEnumerable<JObject> sales)
         {
-            var picked = new JObject();
-            foreach (var key in keys) picked[key] = source[key];
-            return picked;
+            return sales.Sum(s => (double)s["sum"]);
         }
 
         private static void Touch(JObject user)
@@ -160,7 +158,7 @@ namespace AlteTroServer
         {
             var today = DateTime.Today;
             var sales = SalesOf((string)user["uid"]);
-            Func<Func<DateTime, bool>, double> sum = within => sales.Where(s => within(Day((string)s["date"]))).Sum(s => (double)s["sum"]);
+            Func<Func<DateTime, bool>, double> sum = within => Total(sales.Where(s => within(Day((string)s["date"]))));
             return new JObject
             {
                 ["user"] = Pick(user, "uid", "name", "phone", "email", "pic", "role"),
@@ -205,13 +203,12 @@ namespace AlteTroServer
             var sellers = Personal.Where(u => (string)u["role"] == "seller").ToList();
             Func<JObject, double> plan = u => (double)u["plan"][period];
             Func<JObject, List<JObject>> salesOf = u => sales.Where(s => (string)s["uid"] == (string)u["uid"]).ToList();
-            Func<List<JObject>, double> total = some => some.Sum(s => (double)s["sum"]);
             Func<List<JObject>, double, JObject> metric = (some, target) => new JObject
             {
-                ["idx"] = "sales", ["order"] = 1, ["label"] = "Продажи", ["fact"] = total(some),
+                ["idx"] = "sales", ["order"] = 1, ["label"] = "Продажи", ["fact"] = Total(some),
                 ["plan"] = target, ["qty"] = some.Count, ["datatype"] = 2
             };
-            double planTotal = sellers.Sum(plan), factTotal = total(sales);
+            double planTotal = sellers.Sum(plan), factTotal = Total(sales);
             string shop = (string)_pos["shop"]["name"];
             var basic = new JObject
             {
@@ -222,7 +219,7 @@ namespace AlteTroServer
                         ["x"] = x, ["plan"] = planTotal, ["fact"] = factTotal,
                         ["sellers"] = new JArray(sellers.Select(u => new JObject
                         {
-                            ["uid"] = u["uid"], ["name"] = u["name"], ["plan"] = plan(u), ["fact"] = total(salesOf(u))
+                            ["uid"] = u["uid"], ["name"] = u["name"], ["plan"] = plan(u), ["fact"] = Total(salesOf(u))
                         }))
                     }
                 },

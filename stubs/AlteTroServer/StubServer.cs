@@ -138,6 +138,13 @@ namespace AlteTroServer
             if (signature != expected) throw new StubError(-32001, "Неверная подпись запроса");
         }
 
+        private static JObject Pick(JObject source, params string[] keys)
+        {
+            var picked = new JObject();
+            foreach (var key in keys) picked[key] = source[key];
+            return picked;
+        }
+
         private static Dictionary<string, object> Values(JObject obj)
         {
             return obj.Properties().ToDictionary(p => p.Name, p => (object)p.Value);
@@ -158,12 +165,11 @@ namespace AlteTroServer
             return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
         }
 
-        private string NewPin(string owner)
+        private void NewPin(string owner)
         {
             string pin = _random.Next(1000, 10000).ToString();
             Pins[owner] = pin;
             Console.WriteLine("PIN for " + owner + ": " + pin);
-            return pin;
         }
 
         private void CheckPin(string owner, string pin)
