@@ -70,9 +70,11 @@ namespace AlteTro.Tests
         [Fact]
         public void RegistrationAddsSellersAccountsAndPartners()
         {
-            string uid = (string)Ok(new GmSalesRegisterRequest(5550101, "Дина Продавец"))["uid"];
-            Assert.Equal("Дина Продавец", (string)Ok(new GmUserProfileRequest(uid))["name"]);
-            Assert.Equal(-32004, Fails(new GmSalesRegisterRequest(5550101, "Другая")));
+            string uid = (string)Ok(new GmSalesRegisterRequest("79995550101", "Дина Продавец"))["uid"];
+            var user = Ok(new GmUserProfileRequest(uid));
+            Assert.Equal("Дина Продавец", (string)user["name"]);
+            Assert.Equal("79995550101", (string)user["phone"]);
+            Assert.Equal(-32004, Fails(new GmSalesRegisterRequest("79995550101", "Другая")));
 
             var account = new GmSalesExtAccountRequest("ext-1", "vera", "79995550000");
             Ok(account);

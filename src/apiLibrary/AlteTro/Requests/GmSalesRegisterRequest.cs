@@ -5,7 +5,7 @@ namespace AlteTro.Requests
 {
     public class GmSalesRegisterRequest : GmNetBase<GmBaseModel>
     {
-        public GmSalesRegisterRequest(int phone, string name)
+        public GmSalesRegisterRequest(string phone, string name)
         {
             Configure("2.0", "salesRegister", new Dictionary<string, object>
                 {
