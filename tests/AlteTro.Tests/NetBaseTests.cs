@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -112,6 +113,19 @@ namespace AlteTro.Tests
             var verified = new GmPosProfileRequest();
             verified.SetSignatureVerification(true);
             Ok(verified);
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator = ",";
+            try
+            {
+                var fraction = new GmCheckinTokenRequest("client-token-2", false);
+                fraction.SetSignatureVerification(true);
+                Assert.Equal(100.5, (double)Ok(fraction)["balance"]);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
 
             Func<string, string> answer = null;
             var listener = new HttpListener();

@@ -36,7 +36,7 @@ namespace AlteTro {
             if (value is bool) return ((bool) value) ? ret + (1) : ret;
             if (value is double) return ret + ((double) value).ToString(CultureInfo.InvariantCulture);
             if (value is long) return ret + ((long) value);
-            if (value is float) return ret + ((float) value);
+            if (value is float) return ret + ((float) value).ToString(CultureInfo.InvariantCulture);
             if (value is IDictionary<string, object>)
             {
                 var dict = (IDictionary<string, object>) value;
@@ -72,7 +72,7 @@ namespace AlteTro {
             }
             if (value is JValue)
             {
-                return ImplodeValue(key, ret, value.ToString());
+                return ImplodeValue(key, ret, ((JValue) value).ToString(CultureInfo.InvariantCulture));
             }
             return ret;
         }
