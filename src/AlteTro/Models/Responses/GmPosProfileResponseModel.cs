@@ -49,23 +49,23 @@ namespace AlteTro.Models.Responses
 
 
         [JsonProperty("kkmgui")]
-        [JsonConverter(typeof(BelrovelBooleanConverter))]
+        [JsonConverter(typeof(IntBooleanConverter))]
         public bool KKMGui { get; set; }
 
 
         [JsonProperty("bonususe")]
-        [JsonConverter(typeof(BelrovelBooleanConverter))]
+        [JsonConverter(typeof(IntBooleanConverter))]
         public bool BonusUse { get; set; }
 
         [JsonProperty("loyaltyenable")]
-        [JsonConverter(typeof(BelrovelBooleanConverter))]
+        [JsonConverter(typeof(IntBooleanConverter))]
         public bool LoyaltyEnable { get; set; }
 
         [JsonProperty("chequebindtimeout")]
         public int ChequeBindTimeout { get; set; }
 
         [JsonProperty("enableClientRegister")]
-        [JsonConverter(typeof(BelrovelBooleanConverter))]
+        [JsonConverter(typeof(IntBooleanConverter))]
         public bool EnableClientRegister { get; set; }
 
         [JsonProperty("personal")]

@@ -2,7 +2,7 @@ using System;
 using Newtonsoft.Json;
 
 namespace AlteTro.Models {
-    public class BelrovelBooleanConverter : JsonConverter {
+    public class IntBooleanConverter : JsonConverter {
         public override void WriteJson(JsonWriter writer, Object value,
             JsonSerializer serializer) {
             writer.WriteValue(((bool)value) ? 1 : 0);
