@@ -204,9 +204,7 @@ namespace AlteTro
 
             var rpc = new JsonRpcSend {Id = id, Method = _method, Param = sorted_values, Signature = hash};
 
-            string requestBody;
-
-            requestBody = rpc.Format();
+            string requestBody = rpc.Format();
 
             if (string.IsNullOrEmpty(_posPublicKey))
                 GmApiLogger.Info(this, "OUT: " + requestBody + " on " + _uri);
@@ -224,8 +222,7 @@ namespace AlteTro
                 _request.ContentType = "application/json";
                 _request.ContentLength = data.Length;
                 _request.KeepAlive = true;
-                Stream reqStream;
-                using (reqStream = _request.GetRequestStream()) {
+                using (Stream reqStream = _request.GetRequestStream()) {
                     reqStream.Write(data, 0, data.Length);
                     reqStream.Close();
 
@@ -264,51 +261,51 @@ namespace AlteTro
             }
 
             GmApiLogger.Info(this, "IN: " + responseString);
-            JToken response1;
+            JToken answer;
             try {
-                response1 = (JToken) JsonConvert.DeserializeObject(responseString);
+                answer = (JToken) JsonConvert.DeserializeObject(responseString);
             } catch (Exception) {
                 SetError(Code_DecodeError, "Ошибка обработки ответа");
                 _isActive = false;
                 return false;
             }
 
-            if (response1 == null) {
+            if (answer == null) {
                 SetError(Code_InvalidAnswer, "Некорректный ответ");
                 _isActive = false;
                 return false;
             }
 
-            if ((string) response1[("id")] != id) {
+            if ((string) answer["id"] != id) {
                 SetError(Code_InvalidAnwerId, "Некорректный ID ответа");
                 _isActive = false;
                 return false;
             }
 
-            if (response1[("error")] != null) {
-                int code = (int) response1[("error")][("code")];
-                string message = (string) response1[("error")][("message")];
+            if (answer["error"] != null) {
+                int code = (int) answer["error"]["code"];
+                string message = (string) answer["error"]["message"];
                 SetError(code, message);
                 _isActive = false;
                 return false;
             } else {
-                if (response1[("result")] != null) {
+                if (answer["result"] != null) {
                     if (_enableSignatureVerification) {
                         try {
-                            string requestSignature = (string) response1[("signature")];
-                            var resultJson = (JObject) response1[("result")];
+                            string answerSignature = (string) answer["signature"];
+                            var resultJson = (JObject) answer["result"];
                             var resultValues = new Dictionary<string, object>();
 
                             foreach (var pair in resultJson) {
                                 resultValues.Add(pair.Key, pair.Value);
                             }
                             string responseSignature = GmEncryptionHelpers.CreateSignature(resultValues);
-                            string stringForSecretHash = (string) response1[("id")] + filterChars(responseSignature) +
+                            string stringForSecretHash = (string) answer["id"] + filterChars(responseSignature) +
                                                          _posSecret;
 
                             string secretHash = GmEncryptionHelpers.ComputeSha256(stringForSecretHash);
-                            if (requestSignature != null)
-                                if (!requestSignature.Equals(secretHash)) {
+                            if (answerSignature != null)
+                                if (!answerSignature.Equals(secretHash)) {
                                     SetError(Code_InvalidSecret, "Невалидный секретный ключ");
                                     _isActive = false;
                                     return false;
@@ -318,7 +315,7 @@ namespace AlteTro
                             Console.WriteLine(e);
                         }
                     }
-                    _result = response1[("result")];
+                    _result = answer["result"];
                     try {
                         _model = JsonConvert.DeserializeObject<T>(RawModel+"");
                     } catch (JsonSerializationException) {

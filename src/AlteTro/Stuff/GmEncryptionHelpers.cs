@@ -26,14 +26,14 @@ namespace AlteTro {
             if (value == null) return ret;
             if (value is string)
             {
-                var vs = ((string) value);
+                var vs = (string) value;
                 if ("false".Equals(vs.ToLower())) return ret ?? "";
-                if ("true".Equals(vs.ToLower())) return ret + (1);
+                if ("true".Equals(vs.ToLower())) return ret + 1;
                 return ret + vs;
             }
 
             if (value is int) return ret + ((int) value);
-            if (value is bool) return ((bool) value) ? ret + (1) : ret;
+            if (value is bool) return ((bool) value) ? ret + 1 : ret;
             if (value is double) return ret + ((double) value).ToString(CultureInfo.InvariantCulture);
             if (value is long) return ret + ((long) value);
             if (value is float) return ret + ((float) value).ToString(CultureInfo.InvariantCulture);
@@ -80,9 +80,8 @@ namespace AlteTro {
             var ret = "";
 
             var keysSorted = new List<string>();
-            foreach (var key1 in dict.Keys)
+            foreach (var key in dict.Keys)
             {
-                string key = key1;
                 keysSorted.Add(key);
             }
 
@@ -90,15 +89,13 @@ namespace AlteTro {
 
             var newDict = new Dictionary<string, object>();
 
-            foreach (var key1 in keysSorted)
+            foreach (var key in keysSorted)
             {
-                string key = key1;
                 newDict.Add(key, dict[key]);
             }
 
             foreach (var pair in newDict) {
-                object value = newDict[pair.Key];
-                ret = ImplodeValue(pair.Key, ret, value);
+                ret = ImplodeValue(pair.Key, ret, pair.Value);
             }
             return ret;
         }
