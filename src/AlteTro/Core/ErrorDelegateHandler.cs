@@ -2,5 +2,5 @@ using System.Net;
 
 namespace AlteTro
 {
-    public delegate void ErrorDelegateHandler(object owner, HttpStatusCode statucCode, string url, string requestBody);
+    public delegate void ErrorDelegateHandler(object owner, HttpStatusCode statusCode, string url, string requestBody);
 }

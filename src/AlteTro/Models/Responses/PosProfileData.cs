@@ -45,7 +45,7 @@ namespace AlteTro.Models.Responses
     public class PosProfileSupport
     {
         private string voicePhone;
-        private string sMSPhone;
+        private string smsPhone;
         private string email;
 
         [JsonProperty("voicePhone")]
@@ -59,9 +59,9 @@ namespace AlteTro.Models.Responses
         [JsonProperty("SMSPhone")]
         public string SMSPhone
         {
-            get { return this.sMSPhone; }
+            get { return this.smsPhone; }
 
-            set { this.sMSPhone = value; }
+            set { this.smsPhone = value; }
         }
 
         [JsonProperty("email")]
@@ -74,15 +74,15 @@ namespace AlteTro.Models.Responses
     }
     public class PosProfileShow
     {
-        private string uRL;
+        private string url;
         private int version;
 
         [JsonProperty("url")]
         public string URL
         {
-            get { return this.uRL; }
+            get { return this.url; }
 
-            set { this.uRL = value; }
+            set { this.url = value; }
         }
 
         [JsonProperty("v")]
@@ -96,7 +96,7 @@ namespace AlteTro.Models.Responses
     public class PosProfilePersonal
     {
         private string name;
-        private string uID;
+        private string uid;
         private string login;
         private string phone;
         private string token;
@@ -113,9 +113,9 @@ namespace AlteTro.Models.Responses
         [JsonProperty("uid")]
         public string UID
         {
-            get { return this.uID; }
+            get { return this.uid; }
 
-            set { this.uID = value; }
+            set { this.uid = value; }
         }
 
         [JsonProperty("login")]
